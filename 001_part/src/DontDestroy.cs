@@ -1,0 +1,25 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DontDestroy : MonoBehaviour
+{
+
+	public DontDestroy()
+	{
+	}
+
+	public virtual void  Start()
+	{
+		// DontDestroyOnLoad receives this component, which keeps its whole GameObject alive across
+		// scene loads.
+		DontDestroyOnLoad(this);
+	}
+
+	public virtual void  Update()
+	{
+	}
+
+	public virtual void  Main()
+	{
+	}
+}

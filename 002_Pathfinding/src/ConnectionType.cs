@@ -1,0 +1,4 @@
+public enum ConnectionType {
+	Connection,
+	ModifyNode
+}
