@@ -285,9 +285,9 @@ public class dota_health : UnityEngine.MonoBehaviour
 			UnityEngine.Object.Instantiate((UnityEngine.Object) this.splat, this.transform.position, this.transform.rotation);
 		}
 		damoffset = truedamage * reduction;
-		// The armor reduction is taken off only for the "pure" type. The siege, piercing and hero
-		// types are scaled by target kind without it.
-		if (type == "pure")
+		// The armor reduction is taken off every type but "pure". The siege, piercing and hero
+		// types are then scaled by target kind.
+		if (type != "pure")
 		{
 			truedamage -= damoffset;
 		}
@@ -336,7 +336,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 	/// <summary>
 	/// Order matters here: the attacker gets credit and the streak resets before the creep goes
 	/// back into the pool. The unit moves to the graveyard spot only after the 2.5-second death
-	/// animation.
+	/// animation, unless a wave has respawned it by then.
 	/// </summary>
 	public virtual System.Collections.IEnumerator Die()
 	{
@@ -357,6 +357,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 		{
 			((dota_kills_xp) this.go_attacker.GetComponent(typeof(dota_kills_xp))).AwardKill(this.gameObject);
 		}
+		this.GiveXPToHeros();
 		// Any Dire unit not killed by a Hero-tagged attacker breaks the player's streak, and the
 		// UI is told the streak is 0.
 		if (!(b_hero_killed) && this.team == 1)
@@ -396,7 +397,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 			}
 		}
 		yield return new UnityEngine.WaitForSeconds(2.5f);
-		this.transform.position = this.v3_graveyard;
+		if (this.dead) this.transform.position = this.v3_graveyard;
 	}
 	
 	/// <summary>

@@ -108,7 +108,7 @@ public class dota_projectile: MonoBehaviour
 		// Range(0,100) gives 0 to 99, so values 61 to 99 make 39 of 100 rolls misses.
 		if (b_uphill && miss_random > 60 ) b_miss = true; //40% chance of missing on an uphill shot
 		
-		go_target.GetComponent<dota_health>().BasicAttackHit(projectile_min_damage,projectile_max_damage,go_owner,damage_type);
+		if (!b_miss) go_target.GetComponent<dota_health>().BasicAttackHit(projectile_min_damage,projectile_max_damage,go_owner,damage_type);
 				
 		if(number_of_impact_sounds == 1)
 		{
