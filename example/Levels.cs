@@ -224,6 +224,7 @@ public static class Levels
 		health.health = health.max_health = 3000;
 		health.armor = 20;
 		health.GUIBars = Bar(tower, team);
+		tower.AddComponent<BoxCollider>().size = new Vector3(2, 6, 2);
 		tower.AddComponent<dota_tower>().team = team;
 		tower.AddComponent<dota_rangedattack>().projectile = projectile;
 	}

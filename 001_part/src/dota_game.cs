@@ -175,7 +175,7 @@ public class dota_game : UnityEngine.MonoBehaviour
 		// Multiplying by about 1/60 truncates to whole minutes; for example 125 seconds gives
 		// minutes 2 and seconds 5, shown as "2:05".
 		int minutes = (int) ((float) this.time_remaining * 0.0166666675f);
-		if ((bool)this.b_horn_blasted)
+		if ((bool)this.b_horn_blasted && !this.b_gameOver)
 		{
 			if (this.time_remaining - minutes * 60 > 9)
 			{
