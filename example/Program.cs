@@ -34,9 +34,10 @@ public static class Program
 				Engine.Run(F(w[1]));
 				break;
 			case "click":
-				GameObject button = GameObject.Find(w[1]);
-				if (button && button.GetComponent<iGUIButton>() && button.GetComponent<iGUIButton>().shown) button.GetComponent<iGUIButton>().Click();
-				else Console.WriteLine(w[1] + " is not on screen");
+				GameObject control = GameObject.Find(w[1]);
+				if (!control || !control.GetComponent<iGUIElement>().shown) Console.WriteLine(w[1] + " is not on screen");
+				else if (control.GetComponent<iGUISwitch>()) control.GetComponent<iGUISwitch>().Click();
+				else control.GetComponent<iGUIButton>().Click();
 				Engine.Frame();
 				break;
 			case "type":

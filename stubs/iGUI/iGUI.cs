@@ -39,6 +39,10 @@ namespace iGUI
 	public class iGUIContainer : iGUIElement { }
 	public class iGUIImage : iGUIElement { }
 	public class iGUIRoot : iGUIElement { }
-	public class iGUISwitch : iGUIElement { public bool value; }
+	public class iGUISwitch : iGUIElement
+	{
+		public bool value;
+		public void Click() { value = !value; }
+	}
 	public class iGUITextarea : iGUIElement { public string value = ""; }
 }
