@@ -22,14 +22,14 @@ public static class Levels
 
 	static AudioClip Clip(string name) { return new AudioClip { name = name }; }
 
-	// Where each of the menu's elements sits; the rest sit on the root.
+	// Where each of the menu's elements sits; the rest sit on the root, the round's labels too, so that "TIME UP!" stays in sight.
 	static readonly string[][] menuLayout = {
 		new[] { "main_container", "title_text", "start_button", "options_button", "highscores_button", "about_button", "google_button", "steam_button" },
 		new[] { "about_container", "main_menu_from_about_button" },
 		new[] { "options_container", "main_menu_from_options_button", "sounds_switch", "music_switch" },
 		new[] { "scores_container", "highscores_label", "main_menu_from_scores_button" },
 		new[] { "loading_container", "black", "thequote", "loading_text", "play_button" },
-		new[] { "HUD", "GoldLabel", "TimeLabel", "LHLabel", "CDLabel", "pause_button", "streak_container" },
+		new[] { "HUD", "pause_button", "streak_container" },
 		new[] { "streak_container", "streak_label" },
 		new[] { "pause_container", "resume_button", "restart_button", "main_menu_from_game_button" },
 		new[] { "end_container", "gold_count_label", "lasthit_count", "early_count", "late_count", "ignore_count", "name_area", "name_submit_button" },

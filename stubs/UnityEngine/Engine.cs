@@ -176,7 +176,6 @@ namespace UnityEngine
 		public const float frameSeconds = 0.02f, fixedSeconds = 0.02f;
 		public static readonly Dictionary<int, Action> levels = new Dictionary<int, Action>();
 		public static readonly List<string> log = new List<string>();
-		public static int errors;
 		internal static List<GameObject> scene = new List<GameObject>();
 		internal static List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
@@ -190,7 +189,6 @@ namespace UnityEngine
 		public static void Print(string line) { log.Add(line); Console.WriteLine(line); }
 		internal static void Report(Exception e)
 		{
-			errors++;
 			if (e is TargetInvocationException) e = e.InnerException;
 			Print(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
@@ -224,7 +222,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in scene.ToList()) Remove(go);
 			scene.Clear(); destroyQueue.Clear(); coroutines.Clear(); log.Clear(); GUI.drawn.Clear();
-			time = fixedTime = 0; frameCount = 0; errors = 0; pendingLevel = null;
+			time = fixedTime = 0; frameCount = 0; pendingLevel = null;
 			Time.timeScale = 1;
 			Input.touches = new Touch[0];
 			Input.mousePosition = Vector3.zero;
@@ -257,7 +255,7 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToList())
 			{
 				if (c.done || !c.owner || !c.owner.gameObject.activeInHierarchy) continue;
-				if (frameCount < c.resumeFrame || time < c.resumeAt || (c.waitingFor != null && !c.waitingFor.done)) continue;
+				if (frameCount < c.resumeFrame || time < c.resumeAt) continue;
 				c.Step();
 			}
 			coroutines.RemoveAll(c => c.done || !c.owner);

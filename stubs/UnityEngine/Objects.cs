@@ -36,7 +36,6 @@ namespace UnityEngine
 			Engine.Enter(clone);
 			return clone;
 		}
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 	}
 
 	public class GameObject : Object
@@ -48,7 +47,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		public Transform transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -87,7 +85,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
@@ -163,7 +160,6 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal double resumeAt;
 		internal int resumeFrame;
-		internal Coroutine waitingFor;
 		internal bool done;
 
 		// Runs the routine to its next yield and notes what it waits for.
@@ -176,7 +172,6 @@ namespace UnityEngine
 			object current = routine.Current;
 			resumeFrame = Engine.frameCount + 1;
 			resumeAt = current is WaitForSeconds ? Engine.time + ((WaitForSeconds)current).seconds : 0;
-			waitingFor = current as Coroutine;
 		}
 	}
 
