@@ -80,6 +80,9 @@ public class Round
 		Assert.Same(Unit("Radiant melee 2"), game.nextMelee_1);
 		Assert.Same(game.spawn_rad_melee1, Health("Radiant melee 2").my_spawn);
 		Assert.Equal(3, game.graveyard.Count);
+		game.SpawnCreepWave();
+		Play.Do("wait 3");
+		Assert.InRange(Unit("Radiant melee 2").transform.position.x, -30, 30);
 	}
 
 	[Fact]
