@@ -66,7 +66,7 @@ public static class Levels
 	}
 
 	// The lane runs along x; ground tops: lane 1 (height layer 1), river 0.3 to the south (layer 0), bank 2.5 to the north (layer 2).
-	public static GameObject projectile, pop, hit;
+	public static GameObject projectile, pop;
 
 	public static void Lane()
 	{
@@ -84,7 +84,7 @@ public static class Levels
 		shadow.AddComponent<text_shadow3d>().daddy = message.text3d;
 		Engine.MakePrefab(pop);
 
-		hit = new GameObject("hit");
+		GameObject hit = new GameObject("hit");
 		hit.AddComponent<DeadTime>().deadTime = 0.5f;
 		Engine.MakePrefab(hit);
 
