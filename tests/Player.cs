@@ -98,6 +98,14 @@ public class Player
 		Assert.InRange(camera.transform.position.x, start.x + 0.1f, camera.desired_position.x - 0.1f);
 		Play.Do("wait 2");
 		Assert.Equal(camera.desired_position.x, camera.transform.position.x, 1);
+
+		// Past the lane's far end the ray hits nothing: a tap there does nothing, a drag there still pans.
+		camera.transform.position = camera.desired_position = new Vector3(-12, 19, 80);
+		Vector3 marker = GameObject.Find("marker").transform.position;
+		Play.Do("tap 640 715", "drag 300 715 900 715");
+		Assert.Equal(marker, GameObject.Find("marker").transform.position);
+		Assert.True(camera.desired_position.x < -20);
+		Assert.DoesNotContain(Engine.log, line => line.StartsWith("NullReferenceException"));
 	}
 
 	[Fact]
@@ -161,6 +169,15 @@ public class Player
 		Assert.InRange(int.Parse(Play.Text("gold_count_label")), 1, 899);
 		Play.Do("wait 5");
 		Assert.Equal("900", Play.Text("gold_count_label"));
+	}
+
+	[Fact]
+	public void Shots_fly_in_game_time_and_hit_at_five_times_speed()
+	{
+		Loaded();
+		dota_health target = Revive("Dire melee 1", Play.Hero.transform.position + new Vector3(0, 0, 10), 550);
+		Play.Do("key 3", Play.Tap(target.transform.position), "wait 0.5");
+		Assert.True(target.health < 550);
 	}
 
 	[Fact]

@@ -46,14 +46,15 @@ public class dota_projectile: MonoBehaviour
 		{
 			// Tracks the target every frame, so the projectile homes rather than flying straight.
 			if(go_target) transform.LookAt(go_target.transform);
-			// speed is a per-frame step, not scaled by deltaTime, so flight time depends on frame
-			// rate; 900 * 0.000285 is about 0.257 units a frame.
-			transform.Translate(0, 0, speed, Space.Self); //combines dota2 speed with unity speed to form working speed
+			// speed is in units a second, scaled by deltaTime so flight time does not depend on
+			// frame rate; 900 * 0.0171 is about 15.4 units a second.
+			transform.Translate(0, 0, speed * Time.deltaTime, Space.Self); //combines dota2 speed with unity speed to form working speed
 		
 		if(go_target)
 			{
-					 // Impact within about 0.45 units (0.2 squared).
-					 if((transform.position - go_target.transform.position).sqrMagnitude < 0.2f)
+					 // Impact within about 0.45 units (0.2 squared), or within this frame's step so a
+					 // fast shot cannot fly past its target.
+					 if((transform.position - go_target.transform.position).sqrMagnitude < Mathf.Max(0.2f, speed * Time.deltaTime * speed * Time.deltaTime))
 			     	Impact();
 			}
 		

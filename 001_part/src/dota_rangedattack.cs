@@ -18,7 +18,7 @@ public class dota_rangedattack: MonoBehaviour
  private float attack_time;//timer re-opening for the attack delay or time until shoot for windup
  private float reload_time; //same as above but for backswing
 
- private float dota2unity = 0.000285f; //this is the conversion from DOTA2 projectile speed to Unity's scale
+ private float dota2unity = 0.0171f; //this is the conversion from DOTA2 projectile speed to Unity's scale, in units a second
  
  public AudioClip pre_fire;
  public AudioClip attack;
@@ -83,7 +83,7 @@ public class dota_rangedattack: MonoBehaviour
 		// Infinity keeps both fire checks false until the next windup sets a new time.
 		attack_time = Mathf.Infinity; //get out of conditionals
 		b_isAttacking = false;
-		anim_mesh.animation.Rewind(attack_windup_anim); //clip it so we dont bug
+		if(anim_mesh) anim_mesh.animation.Rewind(attack_windup_anim); //clip it so we dont bug
 	 }
  }
 }

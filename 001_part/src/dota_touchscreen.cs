@@ -66,8 +66,7 @@ public class dota_touchscreen : MonoBehaviour {
 		
 		print ("size factor x = " + sizefactor_x);
 		
-		// Casting the result to RaycastHit throws if nothing was hit, because CastRay returns null
-		// on a miss.
+		// On a miss CastRay returns a RaycastHit with no collider.
 		current_hit = (RaycastHit)CastRay();
 
 		// The stop box covers the lower-left part of the screen, with 0.17857143 of the height and
@@ -177,8 +176,9 @@ public class dota_touchscreen : MonoBehaviour {
 		}
 
 		// A tap is a release, meaning down last frame and up now, within f_tapTime of 0.15
-		// seconds; the hit point used is from the last frame the finger was down.
-		if ((b_wasFingerDown) && (!b_fingerDown) && (f_fingerHoldTime < f_tapTime) ) {
+		// seconds; the hit point used is from the last frame the finger was down, and a tap where
+		// the ray hit nothing does nothing.
+		if ((b_wasFingerDown) && (!b_fingerDown) && (f_fingerHoldTime < f_tapTime) && current_hit.collider) {
 
 			go_enemy = FindClosestEnemy( v3_finger_point );
 			
@@ -320,7 +320,7 @@ public class dota_touchscreen : MonoBehaviour {
 		
 		else {
 			
-			return null;
+			return hit;
 		}
 		
 	}

@@ -228,6 +228,7 @@ public class iGUICode_LHT_MainMenu3 : MonoBehaviour {
 		yield return www; 
 		if ( www.text == string.Empty ) {
 			print ( "There was an error getting the high score: " + www.error ); 
+			highscores_label.label.text = "There was an error getting the high score: " + www.error;
 		} else { 
 			highscores_label.label.text = www.text;
 			print ( www.text );
@@ -247,6 +248,7 @@ public class iGUICode_LHT_MainMenu3 : MonoBehaviour {
 			StartCoroutine("GetScore");
 		} else { 
 			print ( "There was an error posting the high score: " + www.error ); 
+			highscores_label.label.text = "There was an error posting the high score: " + www.error;
 		} 
 	}
 	

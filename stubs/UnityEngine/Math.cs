@@ -143,6 +143,7 @@ namespace UnityEngine
 		public static float Clamp01(float t) { return t < 0 ? 0 : t > 1 ? 1 : t; }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+		public static float Max(float a, float b) { return Math.Max(a, b); }
 	}
 
 	// Seeded, so that a run repeats.
