@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class dota_AI_creep : MonoBehaviour
@@ -208,11 +207,7 @@ public class dota_AI_creep : MonoBehaviour
 						// List order follows FindGameObjectsWithTag, not distance, so the
 						// alternative picked is not necessarily the next nearest.
 						for (i = 0; i < closest_Enemies.Count; i++) {
-							object entry = closest_Enemies [i];
-							if (!(entry is GameObject)) {
-								entry = RuntimeServices.Coerce (entry, typeof(GameObject));
-							}
-							GameObject enemy_Obj = (GameObject)entry;
+							GameObject enemy_Obj = (GameObject)closest_Enemies [i];
 							if (((dota_health)enemy_Obj.GetComponent (typeof(dota_health))).go_attacker != null) {
 								if ((bool)((dota_AI_creep)((dota_health)enemy_Obj.GetComponent (typeof(dota_health))).go_attacker.GetComponent (typeof(dota_AI_creep)))) {
 								} else {

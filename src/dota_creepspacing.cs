@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class dota_creepspacing : MonoBehaviour
@@ -34,20 +33,12 @@ public class dota_creepspacing : MonoBehaviour
 	{
 		int i = 0;
 		for (i = 0; i < creep_positions.Count; i++) {
-			object entry = creep_positions [i];
-			if (!(entry is GameObject)) {
-				entry = RuntimeServices.Coerce (entry, typeof(GameObject));
-			}
-			GameObject curCreep = (GameObject)entry;
+			GameObject curCreep = (GameObject)creep_positions [i];
 			float closest_creep_dist = Mathf.Infinity;
 			GameObject closest_creep_dist_obj =null;
 			int j = 0;
 			for (j = 0; j < creep_positions.Count; j++) {
-				object other_entry = creep_positions [j];
-				if (!(other_entry is GameObject)) {
-					other_entry = RuntimeServices.Coerce (other_entry, typeof(GameObject));
-				}
-				GameObject tmp_creep = (GameObject)other_entry;
+				GameObject tmp_creep = (GameObject)creep_positions [j];
 				// Dead creeps stay in the list and are only skipped here.
 				if ((tmp_creep != curCreep) && (!((dota_health)tmp_creep.GetComponent (typeof(dota_health))).dead)) {
 					Vector3 creep_diff = DistanceCheck2 (tmp_creep, curCreep);

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -163,13 +162,13 @@ public class dota_kills_xp : MonoBehaviour
 					chime_sound.Play();
 				}
 				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(popper, dead_guy.transform.position, Quaternion.identity);
-				((pop_message)gameObject.GetComponent(typeof(pop_message))).SpawnMessage(RuntimeServices.op_Addition("+$", num));
+				((pop_message)gameObject.GetComponent(typeof(pop_message))).SpawnMessage("+$" + num);
 				// Pop-ups require a scene object named POPS, and the UI call one named DOTA_GAME.
 				gameObject.transform.parent = GameObject.Find("POPS").transform;
 				i_lasthits++;
 				// The streak is incremented after payout, so the first kill pays the base amount.
 				i_killStreak++;
-				print(RuntimeServices.op_Addition("KILLSTREK = ", i_killStreak));
+				print("KILLSTREK = " + i_killStreak);
 				dota_game dota_game = (dota_game)((GameObject)GameObject.Find("DOTA_GAME")).GetComponent(typeof(dota_game));
 				dota_game.TellUIOurStreakOf(i_killStreak);
 			}
