@@ -11,8 +11,4 @@ public class DeadTime : MonoBehaviour
         // object goes at the end of this frame.
         Destroy(gameObject, deadTime);
     }
-
-	public virtual void  Main()
-	{
-	}
 }

@@ -3,11 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class DontDestroy : MonoBehaviour
 {
-
-	public DontDestroy()
-	{
-	}
-
 	public virtual void  Start()
 	{
 		// DontDestroyOnLoad receives this component, which keeps its whole GameObject alive across
@@ -16,10 +11,6 @@ public class DontDestroy : MonoBehaviour
 	}
 
 	public virtual void  Update()
-	{
-	}
-
-	public virtual void  Main()
 	{
 	}
 }

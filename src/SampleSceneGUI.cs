@@ -63,8 +63,4 @@ public class SampleSceneGUI : MonoBehaviour
 		// is empty otherwise.
 		GUI.Label(new Rect(10,Screen.height-30,200,30),GUI.tooltip);
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

@@ -21,8 +21,4 @@ public class aim_raytrace : MonoBehaviour
 		if (Physics.Raycast(transform.position, fwd, out hit))
 			aimpoint.transform.position = hit.point;
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

@@ -55,7 +55,7 @@ public class dota_game : UnityEngine.MonoBehaviour
 	public UnityEngine.GameObject rad_siege;
 	public UnityEngine.GameObject dire_siege;
 	public iGUICode_LHT_MainMenu3 guiScript;
-	public dota_game() : base()
+	public dota_game()
 	{
 		// The horn time starts far in the future so nothing spawns until the main menu sets
 		// b_allowCreeps; Start resets it the same way.
@@ -398,10 +398,6 @@ public class dota_game : UnityEngine.MonoBehaviour
 			UnityEngine.GameObject creep = (UnityEngine.GameObject) this.graveyard[i];
 			this.CheckSlots(creep);
 		}
-	}
-	
-	public virtual void Main()
-	{
 	}
 	
 }

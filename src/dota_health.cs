@@ -44,7 +44,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 	/// Field initialisers below are defaults that the Inspector can override. The gain fields
 	/// truncate to ints: 1.7 becomes 1 and 2.4 becomes 2.
 	/// </summary>
-	public dota_health() : base()
+	public dota_health()
 	{
 		float grow = 1.7f;
 		float grow2 = 2.4f;
@@ -415,10 +415,6 @@ public class dota_health : UnityEngine.MonoBehaviour
 		{
 			((dota_height_regulator) this.gameObject.GetComponent(typeof(dota_height_regulator))).b_isAlive = true;
 		}
-	}
-	
-	public virtual void Main()
-	{
 	}
 	
 }

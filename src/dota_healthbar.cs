@@ -154,8 +154,4 @@ public class dota_healthbar : MonoBehaviour
 		color4.a = num4;
 		GetComponent<GUIText>().material.color = color4;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

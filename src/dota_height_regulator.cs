@@ -73,8 +73,4 @@ public class dota_height_regulator : MonoBehaviour
 			target_height = hit.point.y;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -67,8 +67,4 @@ public class dota_hero_item_and_spells : MonoBehaviour
 	public virtual void CastItemSlot6()
 	{
 	}
-
-	public virtual void Main()
-	{
-	}
 }

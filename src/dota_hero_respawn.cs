@@ -50,8 +50,4 @@ public class dota_hero_respawn : MonoBehaviour
 		b_hasSpawned = false;
 		hero_respawn_Time = Time.time + hero_respawn_Delay;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

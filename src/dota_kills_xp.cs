@@ -185,8 +185,4 @@ public class dota_kills_xp : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -23,8 +23,4 @@ public class dota_lerp_follow : MonoBehaviour
 		transform.position = Vector3.Lerp(transform.position, target.position, Time.deltaTime * lerpiness);
 		transform.rotation = Quaternion.Lerp(transform.rotation, target.rotation, Time.deltaTime * lerpiness * 0.5f);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -26,8 +26,4 @@ public class dota_lossbar : MonoBehaviour
 		pixelInset.width = a;
 		GetComponent<GUITexture>().pixelInset = pixelInset;
 	}
-
-	public virtual void Main()
-	{
-	}
 }
