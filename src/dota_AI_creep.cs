@@ -78,7 +78,7 @@ public class dota_AI_creep : MonoBehaviour
 		}
 		if (have_enemy) {
 			// The target counts as contested when someone other than this creep is hitting it.
-			if ((bool)((dota_health)go_target.GetComponent (typeof(dota_health))).go_attacker) {
+			if (((dota_health)go_target.GetComponent (typeof(dota_health))).go_attacker) {
 				if (((dota_health)go_target.GetComponent (typeof(dota_health))).go_attacker != gameObject) {
 					cur_enemy_isAttacked = true;
 				} else {
@@ -147,11 +147,11 @@ public class dota_AI_creep : MonoBehaviour
 		f_enemySearchTime = Time.time + f_enemySearchDelay;
 		GameObject enemy_Obj = null;
 		enemy_Obj = FindClosestEnemy ();
-		if ((bool)enemy_Obj) {
+		if (enemy_Obj) {
 			have_enemy = true;
-			if ((bool)((dota_AI_creep)enemy_Obj.GetComponent (typeof(dota_AI_creep)))) {
+			if ((dota_AI_creep)enemy_Obj.GetComponent (typeof(dota_AI_creep))) {
 				enemy_type = "creep";
-			} else if ((bool)((dota_tower)enemy_Obj.GetComponent (typeof(dota_tower)))) {
+			} else if ((dota_tower)enemy_Obj.GetComponent (typeof(dota_tower))) {
 				enemy_type = "tower";
 			} else {
 				enemy_type = "hero";
@@ -197,8 +197,8 @@ public class dota_AI_creep : MonoBehaviour
 				}
 			}
 		}
-		if ((bool)closest) {
-			if ((bool)((dota_health)closest.GetComponent (typeof(dota_health))).go_attacker) {
+		if (closest) {
+			if (((dota_health)closest.GetComponent (typeof(dota_health))).go_attacker) {
 				GameObject closest_Enemy_attacker = ((dota_health)closest.GetComponent (typeof(dota_health))).go_attacker;
 				if (((dota_AI_creep)closest_Enemy_attacker.GetComponent (typeof(dota_AI_creep))) != null) {
 					if (closest_Enemy_attacker != gameObject) {
@@ -209,7 +209,7 @@ public class dota_AI_creep : MonoBehaviour
 						for (i = 0; i < closest_Enemies.Count; i++) {
 							GameObject enemy_Obj = (GameObject)closest_Enemies [i];
 							if (((dota_health)enemy_Obj.GetComponent (typeof(dota_health))).go_attacker != null) {
-								if ((bool)((dota_AI_creep)((dota_health)enemy_Obj.GetComponent (typeof(dota_health))).go_attacker.GetComponent (typeof(dota_AI_creep)))) {
+								if ((dota_AI_creep)((dota_health)enemy_Obj.GetComponent (typeof(dota_health))).go_attacker.GetComponent (typeof(dota_AI_creep))) {
 								} else {
 									return enemy_Obj;
 								}

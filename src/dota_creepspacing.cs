@@ -18,7 +18,7 @@ public class dota_creepspacing : MonoBehaviour
 		foreach( var go in gos) {
 			GameObject tmp= null;
 			tmp = ((dota_healthbar)go.GetComponent (typeof(dota_healthbar))).go_owner;
-			if ((bool)((dota_AI_creep)tmp.GetComponent (typeof(dota_AI_creep)))) {
+			if ((dota_AI_creep)tmp.GetComponent (typeof(dota_AI_creep))) {
 				creep_positions.Add (tmp);
 			}
 		}
@@ -49,7 +49,7 @@ public class dota_creepspacing : MonoBehaviour
 					}
 				}
 			}
-			if ((bool)closest_creep_dist_obj && (!((dota_health)closest_creep_dist_obj.GetComponent (typeof(dota_health))).dead) && (!((dota_health)curCreep.GetComponent (typeof(dota_health))).dead)) {
+			if (closest_creep_dist_obj && (!((dota_health)closest_creep_dist_obj.GetComponent (typeof(dota_health))).dead) && (!((dota_health)curCreep.GetComponent (typeof(dota_health))).dead)) {
 				Vector3 my_distance = default(Vector3);
 				my_distance = DistanceCheck2 (closest_creep_dist_obj, curCreep);
 				// The radius is compared with the squared distance, so 2.5 means about 1.58 units.

@@ -60,8 +60,8 @@ public class dota_game : UnityEngine.MonoBehaviour
 		// The horn time starts far in the future so nothing spawns until the main menu sets
 		// b_allowCreeps; Start resets it the same way.
 		this.f_hornDelay = 1000000000.0f;
-		this.f_gameDelay = (float) 600;
-		this.f_creepWaveDelay = (float) 30;
+		this.f_gameDelay = 600;
+		this.f_creepWaveDelay = 30;
 		// Starts true so the time-up check cannot fire before the horn has set the round running.
 		this.b_gameOver = true;
 		this.i_creepCount = 5;
@@ -74,13 +74,13 @@ public class dota_game : UnityEngine.MonoBehaviour
 		this.i_sieges = 0;
 		// Effectively never; Update pulls the horn to four seconds out once the menu allows
 		// creeps.
-		this.f_hornDelay = (float) 999999999999999L;
-		this.f_gameDelay = (float) 600;
-		this.guiScript = (iGUICode_LHT_MainMenu3) ((UnityEngine.GameObject) UnityEngine.GameObject.Find("iGUI Root")).GetComponent("iGUICode_LHT_MainMenu3");
-		this.gold_count = (iGUI.iGUILabel) ((UnityEngine.GameObject) UnityEngine.GameObject.Find("GoldLabel")).GetComponent(typeof(iGUI.iGUILabel));
-		this.timer = (iGUI.iGUILabel) ((UnityEngine.GameObject) UnityEngine.GameObject.Find("TimeLabel")).GetComponent(typeof(iGUI.iGUILabel));
-		this.last_hit_label = (iGUI.iGUILabel) ((UnityEngine.GameObject) UnityEngine.GameObject.Find("LHLabel")).GetComponent(typeof(iGUI.iGUILabel));
-		this.deny_count_label = (iGUI.iGUILabel) ((UnityEngine.GameObject) UnityEngine.GameObject.Find("CDLabel")).GetComponent(typeof(iGUI.iGUILabel));
+		this.f_hornDelay = 999999999999999L;
+		this.f_gameDelay = 600;
+		this.guiScript = (iGUICode_LHT_MainMenu3) UnityEngine.GameObject.Find("iGUI Root").GetComponent("iGUICode_LHT_MainMenu3");
+		this.gold_count = (iGUI.iGUILabel) UnityEngine.GameObject.Find("GoldLabel").GetComponent(typeof(iGUI.iGUILabel));
+		this.timer = (iGUI.iGUILabel) UnityEngine.GameObject.Find("TimeLabel").GetComponent(typeof(iGUI.iGUILabel));
+		this.last_hit_label = (iGUI.iGUILabel) UnityEngine.GameObject.Find("LHLabel").GetComponent(typeof(iGUI.iGUILabel));
+		this.deny_count_label = (iGUI.iGUILabel) UnityEngine.GameObject.Find("CDLabel").GetComponent(typeof(iGUI.iGUILabel));
 		this.graveyard = new System.Collections.ArrayList();
 		this.i_creepCount = 5;
 		this.f_hornTime = UnityEngine.Time.time + this.f_hornDelay;
@@ -96,11 +96,11 @@ public class dota_game : UnityEngine.MonoBehaviour
 	public virtual void SpawnSiege()
 	{
 		this.i_sieges++;
-		if ((bool)(this.rad_siege))
+		if (this.rad_siege)
 		{
 			this.SpawnCreep(this.rad_siege);
 		}
-		if ((bool)(this.dire_siege))
+		if (this.dire_siege)
 		{
 			this.SpawnCreep(this.dire_siege);
 		}
@@ -109,41 +109,41 @@ public class dota_game : UnityEngine.MonoBehaviour
 	public virtual void TellUIOurStreakOf(int count)
 	{
 		this.guiScript.i_killStreak = count;
-		UnityEngine.Debug.Log((object) ("updating GUI about our killstreak of " + count));
+		UnityEngine.Debug.Log("updating GUI about our killstreak of " + count);
 	}
 	
 	public virtual void Update()
 	{
 		bool b_startSpawning = true;
 		// The flag is cleared right away, so each menu start schedules the horn exactly once.
-		if ((bool)(this.guiScript) && this.guiScript.b_allowCreeps == b_startSpawning)
+		if (this.guiScript && this.guiScript.b_allowCreeps == b_startSpawning)
 		{
 			this.f_hornTime = UnityEngine.Time.time + 4;
 			this.guiScript.b_allowCreeps = false;
-			UnityEngine.Debug.Log((object) "main menu is now allowing creep spawns");
+			UnityEngine.Debug.Log("main menu is now allowing creep spawns");
 		}
 		// Keys 1 to 4 set the time scale to 1x, 2x, 5x and 0.2x; every timer here runs on
 		// Time.time and scales with it.
 		if (UnityEngine.Input.GetKeyDown("1"))
 		{
-			UnityEngine.Time.timeScale = (float) 1;
+			UnityEngine.Time.timeScale = 1;
 		}
 		if (UnityEngine.Input.GetKeyDown("2"))
 		{
-			UnityEngine.Time.timeScale = (float) 2;
+			UnityEngine.Time.timeScale = 2;
 		}
 		if (UnityEngine.Input.GetKeyDown("3"))
 		{
-			UnityEngine.Time.timeScale = (float) 5;
+			UnityEngine.Time.timeScale = 5;
 		}
 		if (UnityEngine.Input.GetKeyDown("4"))
 		{
-			UnityEngine.Time.timeScale = (float) 0.2f;
+			UnityEngine.Time.timeScale = 0.2f;
 		}
 		// Runs once per round because b_horn_blasted is never cleared afterwards.
 		if (!(this.b_horn_blasted) && UnityEngine.Time.time > this.f_hornTime)
 		{
-			UnityEngine.Debug.Log((object) "the battle begins!");
+			UnityEngine.Debug.Log("the battle begins!");
 			this.b_gameOver = false;
 			this.SpawnCreepWave();
 			this.f_creepWaveTime = UnityEngine.Time.time + this.f_creepWaveDelay;
@@ -157,44 +157,44 @@ public class dota_game : UnityEngine.MonoBehaviour
 			this.SpawnCreepWave();
 			this.f_creepWaveTime = UnityEngine.Time.time + this.f_creepWaveDelay;
 		}
-		if ((bool)(this.gold_count))
+		if (this.gold_count)
 		{
-			((iGUI.iGUIElement) this.gold_count).label.text = "$" + ((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).our_gold;
+			this.gold_count.label.text = "$" + ((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).our_gold;
 		}
-		if ((bool)(this.last_hit_label))
+		if (this.last_hit_label)
 		{
-			((iGUI.iGUIElement) this.last_hit_label).label.text = (string.Empty) + ((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).i_lasthits;
+			this.last_hit_label.label.text = (string.Empty) + ((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).i_lasthits;
 		}
-		if ((bool)(this.deny_count_label))
+		if (this.deny_count_label)
 		{
-			((iGUI.iGUIElement) this.deny_count_label).label.text = (string.Empty) + ((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).i_denies;
+			this.deny_count_label.label.text = (string.Empty) + ((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).i_denies;
 		}
 		// The round lasts 300 seconds from the horn. Before the horn f_gameStarTime is 0, so this
 		// value is not shown and only the horn makes the timer visible.
 		this.time_remaining = (int) (this.f_gameStarTime + 300 - UnityEngine.Time.time);
 		// Multiplying by about 1/60 truncates to whole minutes; for example 125 seconds gives
 		// minutes 2 and seconds 5, shown as "2:05".
-		int minutes = (int) ((float) this.time_remaining * 0.0166666675f);
-		if ((bool)this.b_horn_blasted && !this.b_gameOver)
+		int minutes = (int) (this.time_remaining * 0.0166666675f);
+		if (this.b_horn_blasted && !this.b_gameOver)
 		{
 			if (this.time_remaining - minutes * 60 > 9)
 			{
-				((iGUI.iGUIElement) this.timer).label.text = minutes + ":" + (this.time_remaining - minutes * 60);
+				this.timer.label.text = minutes + ":" + (this.time_remaining - minutes * 60);
 			}
 			else
 			{
-				((iGUI.iGUIElement) this.timer).label.text = minutes + ":0" + (this.time_remaining - minutes * 60);
+				this.timer.label.text = minutes + ":0" + (this.time_remaining - minutes * 60);
 			}
 		}
 		// b_gameOver makes this fire once. Pushing the start time far ahead keeps time_remaining
 		// positive on later frames.
 		if (this.time_remaining <= 0 && !(this.b_gameOver))
 		{
-			((iGUI.iGUIElement) this.timer).label.text = "TIME UP!";
+			this.timer.label.text = "TIME UP!";
 			this.EndGame();
 			this.b_gameOver = true;
 			this.time_remaining = 999999999;
-			this.f_gameStarTime = (float) 999999999;
+			this.f_gameStarTime = 999999999;
 		}
 		// Each siege threshold is measured from the horn and guarded by the count, so every
 		// threshold spawns one siege pair only once, in order.
@@ -217,7 +217,7 @@ public class dota_game : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void EndGame()
 	{
-		UnityEngine.Debug.Log((object) "attempting to end the game");
+		UnityEngine.Debug.Log("attempting to end the game");
 		int KDA = 0;
 		// The score is half of all spawned creeps, minus last hits and both miss counts, truncated
 		// and floored at 0. For example 40 spawned, 12 hits, 3 early and 1 late misses gives 20 -
@@ -250,36 +250,36 @@ public class dota_game : UnityEngine.MonoBehaviour
 	
 	public virtual void SpawnCreepWave()
 	{
-		UnityEngine.Debug.Log((object) "spawning creepas");
-		if ((bool)(this.nextMelee_1))
+		UnityEngine.Debug.Log("spawning creepas");
+		if (this.nextMelee_1)
 		{
 			this.SpawnCreep(this.nextMelee_1);
 		}
-		if ((bool)(this.nextMelee_2))
+		if (this.nextMelee_2)
 		{
 			this.SpawnCreep(this.nextMelee_2);
 		}
-		if ((bool)(this.nextMelee_3))
+		if (this.nextMelee_3)
 		{
 			this.SpawnCreep(this.nextMelee_3);
 		}
-		if ((bool)(this.nextRange_1))
+		if (this.nextRange_1)
 		{
 			this.SpawnCreep(this.nextRange_1);
 		}
-		if ((bool)(this.Dire_nextMelee_1))
+		if (this.Dire_nextMelee_1)
 		{
 			this.SpawnCreep(this.Dire_nextMelee_1);
 		}
-		if ((bool)(this.Dire_nextMelee_2))
+		if (this.Dire_nextMelee_2)
 		{
 			this.SpawnCreep(this.Dire_nextMelee_2);
 		}
-		if ((bool)(this.Dire_nextMelee_3))
+		if (this.Dire_nextMelee_3)
 		{
 			this.SpawnCreep(this.Dire_nextMelee_3);
 		}
-		if ((bool)(this.Dire_nextRange_1))
+		if (this.Dire_nextRange_1)
 		{
 			this.SpawnCreep(this.Dire_nextRange_1);
 		}
@@ -391,7 +391,7 @@ public class dota_game : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void FillInNextWave()
 	{
-		UnityEngine.Debug.Log((object) "attempting to fill next wave positions");
+		UnityEngine.Debug.Log("attempting to fill next wave positions");
 		int i = 0;
 		for (i = 0; i < this.graveyard.Count; i++)
 		{

@@ -49,15 +49,15 @@ public class dota_health : UnityEngine.MonoBehaviour
 		float grow = 1.7f;
 		float grow2 = 2.4f;
 		// Off-map point where dead units are parked until they respawn.
-		this.v3_graveyard = new UnityEngine.Vector3((float) 2000, (float) (-3000), (float) 0);
+		this.v3_graveyard = new UnityEngine.Vector3(2000, -3000, 0);
 		this.str_gain = (int) grow;
 		this.agi_gain = (int) grow;
 		this.int_gain = (int) grow2;
-		this.health = (float) 550;
-		this.max_health = (float) 550;
+		this.health = 550;
+		this.max_health = 550;
 		this.armor = 2.08f;
 		this.regen = 0.5f;
-		this.f_regenDelay = (float) 1;
+		this.f_regenDelay = 1;
 		this.xp_range = 300;
 	}
 	
@@ -66,8 +66,8 @@ public class dota_health : UnityEngine.MonoBehaviour
 		if (!(this.b_isTower))
 		{
 			this.selected_shader = UnityEngine.Shader.Find("Toon/Basic Outline");
-			this.original_shader = ((UnityEngine.Component) this.anim_mesh.transform.FindChild("base")).renderer.material.shader;
-			this.normal_mat = ((UnityEngine.Component) this.anim_mesh.transform.FindChild("base")).renderer.material;
+			this.original_shader = this.anim_mesh.transform.FindChild("base").renderer.material.shader;
+			this.normal_mat = this.anim_mesh.transform.FindChild("base").renderer.material;
 		}
 		this.f_regenTime = UnityEngine.Time.time + this.f_regenDelay;
 		this.game_manager = UnityEngine.GameObject.Find("DOTA_GAME");
@@ -86,7 +86,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 		if (!(this.b_isFlashing))
 		{
 			this.b_isFlashing = true;
-			((UnityEngine.Component) this.anim_mesh.transform.FindChild("base")).renderer.material = this.flash_mat;
+			this.anim_mesh.transform.FindChild("base").renderer.material = this.flash_mat;
 			if (!(this.dead))
 			{
 				this.GUIBars.guiTexture.color = UnityEngine.Color.white;
@@ -96,7 +96,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 				this.GUIBars.guiTexture.color = temp2;
 			}
 			yield return new UnityEngine.WaitForSeconds(0.1f);
-			((UnityEngine.Component) this.anim_mesh.transform.FindChild("base")).renderer.material = this.normal_mat;
+			this.anim_mesh.transform.FindChild("base").renderer.material = this.normal_mat;
 			this.b_flashed = true;
 			this.b_isFlashing = false;
 		}
@@ -114,25 +114,25 @@ public class dota_health : UnityEngine.MonoBehaviour
 	{
 		if (yes == true && !(this.b_Outlined))
 		{
-			((UnityEngine.Component) this.anim_mesh.transform.FindChild("base")).renderer.material.shader = this.selected_shader;
+			this.anim_mesh.transform.FindChild("base").renderer.material.shader = this.selected_shader;
 			if (enemy == true)
 			{
-				((UnityEngine.Component) this.anim_mesh.transform.FindChild("base")).renderer.material.SetColor("_OutlineColor", UnityEngine.Color.red);
-				((UnityEngine.Component) this.anim_mesh.transform.FindChild("base")).renderer.material.SetColor("_Color", UnityEngine.Color.red);
+				this.anim_mesh.transform.FindChild("base").renderer.material.SetColor("_OutlineColor", UnityEngine.Color.red);
+				this.anim_mesh.transform.FindChild("base").renderer.material.SetColor("_Color", UnityEngine.Color.red);
 			}
 			else
 			{
-				((UnityEngine.Component) this.anim_mesh.transform.FindChild("base")).renderer.material.SetColor("_OutlineColor", UnityEngine.Color.green);
-				((UnityEngine.Component) this.anim_mesh.transform.FindChild("base")).renderer.material.SetColor("_Color", UnityEngine.Color.green);
+				this.anim_mesh.transform.FindChild("base").renderer.material.SetColor("_OutlineColor", UnityEngine.Color.green);
+				this.anim_mesh.transform.FindChild("base").renderer.material.SetColor("_Color", UnityEngine.Color.green);
 			}
-			((UnityEngine.Component) this.anim_mesh.transform.FindChild("base")).renderer.material.SetFloat("_Outline", 0.0025f);
+			this.anim_mesh.transform.FindChild("base").renderer.material.SetFloat("_Outline", 0.0025f);
 			this.b_Outlined = true;
 		}
 		else
 		{
 			if (yes == false && this.b_Outlined)
 			{
-				((UnityEngine.Component) this.anim_mesh.transform.FindChild("base")).renderer.material.shader = this.original_shader;
+				this.anim_mesh.transform.FindChild("base").renderer.material.shader = this.original_shader;
 				this.b_Outlined = false;
 				if (!(this.dead))
 				{
@@ -153,7 +153,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 		int heroCount = Heros.Length;
 		for (int i = 0; i < heroCount; i++)
 		{
-			UnityEngine.GameObject hero = (UnityEngine.GameObject) Heros[i];
+			UnityEngine.GameObject hero = Heros[i];
 			UnityEngine.Vector3 offset = hero.transform.position - this.transform.position;
 			float sqrLen = offset.sqrMagnitude;
 			// sqrMagnitude is the squared distance, so xp_range 300 means about 17.3 units of real
@@ -165,7 +165,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 				bool b_isCS = false;
 				// A kill counts as a deny when the last attacker is on the dying creep's own team.
 				// Denies give 18 XP whatever the creep type.
-				if ((bool)(this.go_attacker))
+				if (this.go_attacker)
 				{
 					if (((dota_health) this.go_attacker.GetComponent(typeof(dota_health))).team == this.team)
 					{
@@ -180,11 +180,11 @@ public class dota_health : UnityEngine.MonoBehaviour
 				{
 					if (!(b_isCS))
 					{
-						((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP((float) 41);
+						((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP(41);
 					}
 					else
 					{
-						((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP((float) 18);
+						((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP(18);
 					}
 				}
 				else
@@ -193,11 +193,11 @@ public class dota_health : UnityEngine.MonoBehaviour
 					{
 						if (!(b_isCS))
 						{
-							((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP((float) 62);
+							((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP(62);
 						}
 						else
 						{
-							((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP((float) 18);
+							((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP(18);
 						}
 					}
 					else
@@ -206,11 +206,11 @@ public class dota_health : UnityEngine.MonoBehaviour
 						{
 							if (!(b_isCS))
 							{
-								((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP((float) 88);
+								((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP(88);
 							}
 							else
 							{
-								((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP((float) 18);
+								((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP(18);
 							}
 						}
 					}
@@ -280,9 +280,9 @@ public class dota_health : UnityEngine.MonoBehaviour
 		// Armor reduction is 0.06a / (1 + 0.06a); the default 2.08 armor gives about 11%.
 		float reduction = 0.06f * this.armor / (1 + 0.06f * this.armor);
 		float damoffset = 0.0f;
-		if ((bool)(this.splat))
+		if (this.splat)
 		{
-			UnityEngine.Object.Instantiate((UnityEngine.Object) this.splat, this.transform.position, this.transform.rotation);
+			UnityEngine.Object.Instantiate(this.splat, this.transform.position, this.transform.rotation);
 		}
 		damoffset = truedamage * reduction;
 		// The armor reduction is taken off every type but "pure". The siege, piercing and hero
@@ -293,18 +293,18 @@ public class dota_health : UnityEngine.MonoBehaviour
 		}
 		if (type == "siege")
 		{
-			if ((bool)(this.b_isTower))
+			if (this.b_isTower)
 			{
 				truedamage *= 1.5f;
 			}
-			if ((bool)(this.b_isHero))
+			if (this.b_isHero)
 			{
 				truedamage *= 0.75f;
 			}
 		}
 		if (type == "piercing")
 		{
-			if ((bool)(this.b_isHero))
+			if (this.b_isHero)
 			{
 				truedamage *= 0.5f;
 			}
@@ -313,12 +313,12 @@ public class dota_health : UnityEngine.MonoBehaviour
 				truedamage *= 1.5f;
 			}
 		}
-		if (type == "hero" && (bool)(this.b_isTower))
+		if (type == "hero" && this.b_isTower)
 		{
 			truedamage *= 0.5f;
 		}
 		this.health -= truedamage;
-		if ((bool)(this.pain_sound) == true)
+		if (this.pain_sound)
 		{
 			SoundManager.playSound(this.pain_sound);
 		}
@@ -326,8 +326,8 @@ public class dota_health : UnityEngine.MonoBehaviour
 		// This is the ratio to health before this hit, not to max_health, and it is passed to
 		// ChangeBars.
 		float num = this.health / oldhealth;
-		((dota_healthbar) this.GUIBars.GetComponent(typeof(dota_healthbar))).ChangeBars(num, (float) 1);
-		if ((bool)((dota_AI_creep) this.gameObject.GetComponent(typeof(dota_AI_creep))))
+		((dota_healthbar) this.GUIBars.GetComponent(typeof(dota_healthbar))).ChangeBars(num, 1);
+		if ((dota_AI_creep) this.gameObject.GetComponent(typeof(dota_AI_creep)))
 		{
 			((dota_AI_creep) this.gameObject.GetComponent(typeof(dota_AI_creep))).UpdateAttacker(attacker);
 		}
@@ -343,17 +343,17 @@ public class dota_health : UnityEngine.MonoBehaviour
 		this.dead = true;
 		// No sound on the first death. past_first_death is set right after, so later deaths do
 		// play it.
-		if ((bool)(this.death_sound) == true && (bool)this.past_first_death)
+		if (this.death_sound && this.past_first_death)
 		{
 			SoundManager.playSound(this.death_sound);
 		}
 		this.past_first_death = true;
 		bool b_hero_killed = false;
-		if ((bool)(this.go_attacker) && this.go_attacker.tag == "Hero")
+		if (this.go_attacker && this.go_attacker.tag == "Hero")
 		{
 			b_hero_killed = true;
 		}
-		if ((bool)(this.go_attacker) && (bool)((dota_kills_xp) this.go_attacker.GetComponent(typeof(dota_kills_xp))))
+		if (this.go_attacker && (dota_kills_xp) this.go_attacker.GetComponent(typeof(dota_kills_xp)))
 		{
 			((dota_kills_xp) this.go_attacker.GetComponent(typeof(dota_kills_xp))).AwardKill(this.gameObject);
 		}
@@ -363,12 +363,12 @@ public class dota_health : UnityEngine.MonoBehaviour
 		if (!(b_hero_killed) && this.team == 1)
 		{
 			UnityEngine.GameObject hero = UnityEngine.GameObject.Find("Hero");
-			((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).i_killStreak = (int) 0;
-			UnityEngine.Debug.Log((object) ("KILLSTREK = " + ((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).i_killStreak));
+			((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).i_killStreak = 0;
+			UnityEngine.Debug.Log("KILLSTREK = " + ((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).i_killStreak);
 			((dota_game) this.game_manager.GetComponent(typeof(dota_game))).TellUIOurStreakOf(0);
 		}
 		((dota_healthbar) this.GUIBars.GetComponent(typeof(dota_healthbar))).FadeOut();
-		if ((bool)(this.b_isHero))
+		if (this.b_isHero)
 		{
 			((dota_hero_respawn) this.hero_visuals.GetComponent(typeof(dota_hero_respawn))).Die();
 			((dota_height_regulator) this.gameObject.GetComponent(typeof(dota_height_regulator))).b_isAlive = false;
@@ -385,7 +385,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 		((UnityEngine.MonoBehaviour) this.gameObject.GetComponent(typeof(dota_movement))).enabled = false;
 		((UnityEngine.MonoBehaviour) this.gameObject.GetComponent(typeof(dota_rangedattack))).enabled = false;
 		((UnityEngine.MonoBehaviour) this.gameObject.GetComponent(typeof(dota_AI_creep))).enabled = false;
-		if ((bool)(this.anim_mesh))
+		if (this.anim_mesh)
 		{
 			if (b_hero_killed == true)
 			{
@@ -411,7 +411,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 		((dota_healthbar) this.GUIBars.GetComponent(typeof(dota_healthbar))).FadeIn();
 		((dota_healthbar) this.GUIBars.GetComponent(typeof(dota_healthbar))).ResetBars();
 		this.gameObject.SetActive(true);
-		if ((bool)(this.b_isHero))
+		if (this.b_isHero)
 		{
 			((dota_height_regulator) this.gameObject.GetComponent(typeof(dota_height_regulator))).b_isAlive = true;
 		}

@@ -50,8 +50,8 @@ public class dota_healthbar : MonoBehaviour
 	/// </summary>
 	public virtual void Resize()
 	{
-		float num = (float)Screen.width * 0.0018181818f;
-		float num2 = (float)Screen.height * 0.0014285714f;
+		float num = Screen.width * 0.0018181818f;
+		float num2 = Screen.height * 0.0014285714f;
 		float height = GetComponent<GUITexture>().pixelInset.height * num2;
 		Rect pixelInset = GetComponent<GUITexture>().pixelInset;
 		pixelInset.height = height;

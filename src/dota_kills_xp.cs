@@ -156,7 +156,7 @@ public class dota_kills_xp : MonoBehaviour
 				num *= i_killStreak + 1;
 				our_gold += num;
 				// Pitch rises 0.3 per streak step; the chime is silent on the first kill.
-				chime_sound.pitch = 1 + (float)i_killStreak * 0.3f;
+				chime_sound.pitch = 1 + i_killStreak * 0.3f;
 				if (i_killStreak > 0)
 				{
 					chime_sound.Play();
@@ -169,7 +169,7 @@ public class dota_kills_xp : MonoBehaviour
 				// The streak is incremented after payout, so the first kill pays the base amount.
 				i_killStreak++;
 				print("KILLSTREK = " + i_killStreak);
-				dota_game dota_game = (dota_game)((GameObject)GameObject.Find("DOTA_GAME")).GetComponent(typeof(dota_game));
+				dota_game dota_game = (dota_game)GameObject.Find("DOTA_GAME").GetComponent(typeof(dota_game));
 				dota_game.TellUIOurStreakOf(i_killStreak);
 			}
 			else

@@ -146,7 +146,7 @@ public Transform our_hero;  //used for determining if the player is in the way o
 		}
 		
 		
-		if((object)path != null && currentWaypoint < path.vectorPath.Count) //basic support for waypoint handling... has to be checked before being dereferenced
+		if(path != null && currentWaypoint < path.vectorPath.Count) //basic support for waypoint handling... has to be checked before being dereferenced
 		{
 			
 			Vector3 dPos = new Vector3();
@@ -185,7 +185,7 @@ public Transform our_hero;  //used for determining if the player is in the way o
 		Vector3 target3_1 = new Vector3();  //temporary vector3 for checking orientation... will be used for the final "select my target" code
 		target3_1 = g_target; //default to desired position
 		Vector3 target3_2 = new Vector3(); //temporary vector3 for checking orientation... will be used for the final "select my target" code
- 		if((object)path != null)
+ 		if(path != null)
 		{ 
 				 
 			if(((  currentWaypoint + 1  ) < path.vectorPath.Count)) //the target is not the last waypoint, dont consider my arrival in any way
