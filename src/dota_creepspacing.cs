@@ -8,18 +8,18 @@ public class dota_creepspacing : MonoBehaviour
 	public GameObject[] gos;
 	private float f_pushForece = 2.6f;
 	private float creep_body_radius = 2.5f;
-	public ArrayList creep_positions;
+	public ArrayList creeps;
 
 	public virtual void Start ()
 	{
 		// The list is built once, so creeps spawned later are never spaced.
-		creep_positions = new ArrayList ();
+		creeps = new ArrayList ();
 		gos = GameObject.FindGameObjectsWithTag ("Pawn");
 		foreach( var go in gos) {
 			GameObject tmp= null;
 			tmp = ((dota_healthbar)go.GetComponent (typeof(dota_healthbar))).go_owner;
 			if ((dota_AI_creep)tmp.GetComponent (typeof(dota_AI_creep))) {
-				creep_positions.Add (tmp);
+				creeps.Add (tmp);
 			}
 		}
 	}
@@ -32,13 +32,13 @@ public class dota_creepspacing : MonoBehaviour
 	public virtual void NudgeCreeps ()
 	{
 		int i = 0;
-		for (i = 0; i < creep_positions.Count; i++) {
-			GameObject curCreep = (GameObject)creep_positions [i];
+		for (i = 0; i < creeps.Count; i++) {
+			GameObject curCreep = (GameObject)creeps [i];
 			float closest_creep_dist = Mathf.Infinity;
 			GameObject closest_creep_dist_obj =null;
 			int j = 0;
-			for (j = 0; j < creep_positions.Count; j++) {
-				GameObject tmp_creep = (GameObject)creep_positions [j];
+			for (j = 0; j < creeps.Count; j++) {
+				GameObject tmp_creep = (GameObject)creeps [j];
 				// Dead creeps stay in the list and are only skipped here.
 				if ((tmp_creep != curCreep) && (!((dota_health)tmp_creep.GetComponent (typeof(dota_health))).dead)) {
 					Vector3 creep_diff = DistanceCheck2 (tmp_creep, curCreep);

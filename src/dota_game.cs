@@ -218,16 +218,15 @@ public class dota_game : UnityEngine.MonoBehaviour
 	public virtual void EndGame()
 	{
 		UnityEngine.Debug.Log("attempting to end the game");
-		int KDA = 0;
-		// The score is half of all spawned creeps, minus last hits and both miss counts, truncated
-		// and floored at 0. For example 40 spawned, 12 hits, 3 early and 1 late misses gives 20 -
-		// 16 = 4.
-		KDA = (int) (this.i_total_creeps_spawned * 0.5f - ((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).i_lasthits - this.i_early_misses - this.i_late_misses);
-		if (KDA < 0)
+		// The ignored count is half of all spawned creeps, minus last hits and both miss counts,
+		// truncated and floored at 0. For example 40 spawned, 12 hits, 3 early and 1 late misses
+		// gives 20 - 16 = 4.
+		int ignored = (int) (this.i_total_creeps_spawned * 0.5f - ((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).i_lasthits - this.i_early_misses - this.i_late_misses);
+		if (ignored < 0)
 		{
-			KDA = 0;
+			ignored = 0;
 		}
-		this.guiScript.EndTheGame(((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).our_gold, ((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).i_lasthits, this.i_early_misses, this.i_late_misses, KDA);
+		this.guiScript.EndTheGame(((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).our_gold, ((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).i_lasthits, this.i_early_misses, this.i_late_misses, ignored);
 	}
 	
 	public virtual void FixedUpdate()

@@ -90,10 +90,9 @@ public class dota_health : UnityEngine.MonoBehaviour
 			if (!(this.dead))
 			{
 				this.GUIBars.guiTexture.color = UnityEngine.Color.white;
-				float temp = 0.6f;
-				UnityEngine.Color temp2 = this.GUIBars.guiTexture.color;
-				temp2.a = temp;
-				this.GUIBars.guiTexture.color = temp2;
+				UnityEngine.Color color = this.GUIBars.guiTexture.color;
+				color.a = 0.6f;
+				this.GUIBars.guiTexture.color = color;
 			}
 			yield return new UnityEngine.WaitForSeconds(0.1f);
 			this.anim_mesh.transform.FindChild("base").renderer.material = this.normal_mat;
@@ -137,10 +136,9 @@ public class dota_health : UnityEngine.MonoBehaviour
 				if (!(this.dead))
 				{
 					this.GUIBars.guiTexture.color = UnityEngine.Color.black;
-					float temp = 0.2f;
-					UnityEngine.Color temp2 = this.GUIBars.guiTexture.color;
-					temp2.a = temp;
-					this.GUIBars.guiTexture.color = temp2;
+					UnityEngine.Color color = this.GUIBars.guiTexture.color;
+					color.a = 0.2f;
+					this.GUIBars.guiTexture.color = color;
 				}
 			}
 		}
@@ -148,8 +146,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 	
 	public virtual void GiveXPToHeros()
 	{
-		UnityEngine.GameObject[] Heros = null;
-		Heros = UnityEngine.GameObject.FindGameObjectsWithTag("Hero");
+		UnityEngine.GameObject[] Heros = UnityEngine.GameObject.FindGameObjectsWithTag("Hero");
 		int heroCount = Heros.Length;
 		for (int i = 0; i < heroCount; i++)
 		{
@@ -162,23 +159,23 @@ public class dota_health : UnityEngine.MonoBehaviour
 			if (sqrLen < this.xp_range && !(this.b_isHero) && !(this.b_isTower))
 			{
 				string type = ((dota_AI_creep) this.gameObject.GetComponent(typeof(dota_AI_creep))).creep_type;
-				bool b_isCS = false;
+				bool b_isDeny = false;
 				// A kill counts as a deny when the last attacker is on the dying creep's own team.
 				// Denies give 18 XP whatever the creep type.
 				if (this.go_attacker)
 				{
 					if (((dota_health) this.go_attacker.GetComponent(typeof(dota_health))).team == this.team)
 					{
-						b_isCS = true;
+						b_isDeny = true;
 					}
 					else
 					{
-						b_isCS = false;
+						b_isDeny = false;
 					}
 				}
 				if (type == "ranged")
 				{
-					if (!(b_isCS))
+					if (!(b_isDeny))
 					{
 						((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP(41);
 					}
@@ -191,7 +188,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 				{
 					if (type == "melee")
 					{
-						if (!(b_isCS))
+						if (!(b_isDeny))
 						{
 							((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP(62);
 						}
@@ -204,7 +201,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 					{
 						if (type == "siege")
 						{
-							if (!(b_isCS))
+							if (!(b_isDeny))
 							{
 								((dota_kills_xp) hero.GetComponent(typeof(dota_kills_xp))).AwardXP(88);
 							}
@@ -279,12 +276,11 @@ public class dota_health : UnityEngine.MonoBehaviour
 		float oldhealth = this.health;
 		// Armor reduction is 0.06a / (1 + 0.06a); the default 2.08 armor gives about 11%.
 		float reduction = 0.06f * this.armor / (1 + 0.06f * this.armor);
-		float damoffset = 0.0f;
 		if (this.splat)
 		{
 			UnityEngine.Object.Instantiate(this.splat, this.transform.position, this.transform.rotation);
 		}
-		damoffset = truedamage * reduction;
+		float damoffset = truedamage * reduction;
 		// The armor reduction is taken off every type but "pure". The siege, piercing and hero
 		// types are then scaled by target kind.
 		if (type != "pure")
@@ -325,8 +321,8 @@ public class dota_health : UnityEngine.MonoBehaviour
 		this.go_attacker = attacker;
 		// This is the ratio to health before this hit, not to max_health, and it is passed to
 		// ChangeBars.
-		float num = this.health / oldhealth;
-		((dota_healthbar) this.GUIBars.GetComponent(typeof(dota_healthbar))).ChangeBars(num, 1);
+		float hp_ratio = this.health / oldhealth;
+		((dota_healthbar) this.GUIBars.GetComponent(typeof(dota_healthbar))).ChangeBars(hp_ratio, 1);
 		if ((dota_AI_creep) this.gameObject.GetComponent(typeof(dota_AI_creep)))
 		{
 			((dota_AI_creep) this.gameObject.GetComponent(typeof(dota_AI_creep))).UpdateAttacker(attacker);

@@ -20,7 +20,7 @@ public class dota_healthbar : MonoBehaviour
 
 	public int hp_startWidth;
 
-	private float i;
+	private float f_fadeProgress;
 
 	private bool b_fadingOut;
 
@@ -34,7 +34,7 @@ public class dota_healthbar : MonoBehaviour
 	{
 		offset = Vector3.up;
 		f_fadeSpeed = 10f;
-		i = 1f;
+		f_fadeProgress = 1f;
 	}
 
 	public virtual void Start()
@@ -50,24 +50,24 @@ public class dota_healthbar : MonoBehaviour
 	/// </summary>
 	public virtual void Resize()
 	{
-		float num = Screen.width * 0.0018181818f;
-		float num2 = Screen.height * 0.0014285714f;
-		float height = GetComponent<GUITexture>().pixelInset.height * num2;
+		float scale_x = Screen.width * 0.0018181818f;
+		float scale_y = Screen.height * 0.0014285714f;
+		float height = GetComponent<GUITexture>().pixelInset.height * scale_y;
 		Rect pixelInset = GetComponent<GUITexture>().pixelInset;
 		pixelInset.height = height;
 		GetComponent<GUITexture>().pixelInset = pixelInset;
-		float width = GetComponent<GUITexture>().pixelInset.width * num;
-		Rect pixelInset2 = GetComponent<GUITexture>().pixelInset;
-		pixelInset2.width = width;
-		GetComponent<GUITexture>().pixelInset = pixelInset2;
-		float y = GetComponent<GUITexture>().pixelInset.y * num2;
-		Rect pixelInset3 = GetComponent<GUITexture>().pixelInset;
-		pixelInset3.y = y;
-		GetComponent<GUITexture>().pixelInset = pixelInset3;
-		float x = GetComponent<GUITexture>().pixelInset.x * num;
-		Rect pixelInset4 = GetComponent<GUITexture>().pixelInset;
-		pixelInset4.x = x;
-		GetComponent<GUITexture>().pixelInset = pixelInset4;
+		float width = GetComponent<GUITexture>().pixelInset.width * scale_x;
+		pixelInset = GetComponent<GUITexture>().pixelInset;
+		pixelInset.width = width;
+		GetComponent<GUITexture>().pixelInset = pixelInset;
+		float y = GetComponent<GUITexture>().pixelInset.y * scale_y;
+		pixelInset = GetComponent<GUITexture>().pixelInset;
+		pixelInset.y = y;
+		GetComponent<GUITexture>().pixelInset = pixelInset;
+		float x = GetComponent<GUITexture>().pixelInset.x * scale_x;
+		pixelInset = GetComponent<GUITexture>().pixelInset;
+		pixelInset.x = x;
+		GetComponent<GUITexture>().pixelInset = pixelInset;
 	}
 
 	public virtual void Update()
@@ -88,9 +88,8 @@ public class dota_healthbar : MonoBehaviour
 		pixelInset.width = width;
 		hp.pixelInset = pixelInset;
 		gameObject.GetComponent<GUITexture>().color = Color.black;
-		float a = 0.2f;
 		Color color = GetComponent<GUITexture>().color;
-		color.a = a;
+		color.a = 0.2f;
 		GetComponent<GUITexture>().color = color;
 	}
 
@@ -107,51 +106,43 @@ public class dota_healthbar : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Hides the bars, background and label at once; the fade flags and i are set but nothing here
-	/// steps them.
+	/// Hides the bars, background and label at once; the fade flags and f_fadeProgress are set but
+	/// nothing here steps them.
 	/// </summary>
 	public virtual void FadeOut()
 	{
-		i = 1f;
+		f_fadeProgress = 1f;
 		b_fadingOut = true;
-		int num = 0;
-		Color color = hp.color;
-		color.a = num;
-		hp.color = color;
-		int num2 = 0;
-		Color color2 = loss.color;
-		color2.a = num2;
-		loss.color = color2;
-		int num3 = 0;
-		Color color3 = GetComponent<GUITexture>().color;
-		color3.a = num3;
-		GetComponent<GUITexture>().color = color3;
-		int num4 = 0;
-		Color color4 = GetComponent<GUIText>().material.color;
-		color4.a = num4;
-		GetComponent<GUIText>().material.color = color4;
+		Color hp_color = hp.color;
+		hp_color.a = 0;
+		hp.color = hp_color;
+		Color loss_color = loss.color;
+		loss_color.a = 0;
+		loss.color = loss_color;
+		Color back_color = GetComponent<GUITexture>().color;
+		back_color.a = 0;
+		GetComponent<GUITexture>().color = back_color;
+		Color text_color = GetComponent<GUIText>().material.color;
+		text_color.a = 0;
+		GetComponent<GUIText>().material.color = text_color;
 	}
 
 	public virtual void FadeIn()
 	{
-		i = 0f;
+		f_fadeProgress = 0f;
 		b_fadingOut = false;
-		int num = 1;
-		Color color = hp.color;
-		color.a = num;
-		hp.color = color;
-		int num2 = 1;
-		Color color2 = loss.color;
-		color2.a = num2;
-		loss.color = color2;
+		Color hp_color = hp.color;
+		hp_color.a = 1;
+		hp.color = hp_color;
+		Color loss_color = loss.color;
+		loss_color.a = 1;
+		loss.color = loss_color;
 		// The background returns to 0.23 alpha, not to the 0.2 that ResetBars sets.
-		float num3 = 0.23f;
-		Color color3 = GetComponent<GUITexture>().color;
-		color3.a = num3;
-		GetComponent<GUITexture>().color = color3;
-		int num4 = 1;
-		Color color4 = GetComponent<GUIText>().material.color;
-		color4.a = num4;
-		GetComponent<GUIText>().material.color = color4;
+		Color back_color = GetComponent<GUITexture>().color;
+		back_color.a = 0.23f;
+		GetComponent<GUITexture>().color = back_color;
+		Color text_color = GetComponent<GUIText>().material.color;
+		text_color.a = 1;
+		GetComponent<GUIText>().material.color = text_color;
 	}
 }

@@ -40,9 +40,9 @@ public class dota_height_regulator : MonoBehaviour
 		{
 			// Lerp by deltaTime times speed closes about 2 of the gap per second, slowing as it
 			// nears the ground.
-			float a = Mathf.Lerp(transform.position.y, target_height, Time.deltaTime * height_lerp_speed);
+			float height = Mathf.Lerp(transform.position.y, target_height, Time.deltaTime * height_lerp_speed);
 			Vector3 position = transform.position;
-			position.y = a;
+			position.y = height;
 			transform.position = position;
 			if (target_height > layer2_thresh)
 			{
@@ -62,11 +62,8 @@ public class dota_height_regulator : MonoBehaviour
 	public virtual void FixedUpdate()
 	{
 		RaycastHit hit = default(RaycastHit);
-		float x = transform.position.x;
 		// Casts from 1.8 above the pivot so the ray starts inside the unit even on rising ground.
-		float num = transform.position.y + pawn_height;
-		Vector3 position = transform.position;
-		Vector3 origin = new Vector3(x, num, position.z);
+		Vector3 origin = new Vector3(transform.position.x, transform.position.y + pawn_height, transform.position.z);
 		// On a miss target_height keeps its last value.
 		if (Physics.Raycast(origin, -transform.up, out hit, float.PositiveInfinity))
 		{

@@ -24,9 +24,7 @@ public class dota_hero_item_and_spells : MonoBehaviour
 	{
 		// Ability 1 is cast with no target and a zero position; ability1 must carry a dota_spell
 		// or this throws.
-		GameObject gameObject = null;
-		gameObject = null;
-		((dota_spell)ability1.GetComponent(typeof(dota_spell))).Cast(gameObject, default(Vector3));
+		((dota_spell)ability1.GetComponent(typeof(dota_spell))).Cast(null, default(Vector3));
 	}
 
 	/// <summary>

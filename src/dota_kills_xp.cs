@@ -129,8 +129,7 @@ public class dota_kills_xp : MonoBehaviour
 	public virtual void AwardXP(float xp)
 	{
 		// Float sum truncated to int, so fractional XP is lost on each award.
-		float num = (float)our_xp + xp;
-		our_xp = (int)num;
+		our_xp = (int)(our_xp + xp);
 	}
 
 	public virtual void AwardKill(GameObject dead_guy)
@@ -152,25 +151,25 @@ public class dota_kills_xp : MonoBehaviour
 				last_hit_sound.Play();
 				// Base gold is 36 to 47 (upper bound exclusive), multiplied by streak + 1: a 45
 				// roll on streak 2 pays 135.
-				int num = UnityEngine.Random.Range(36, 48);
-				num *= i_killStreak + 1;
-				our_gold += num;
+				int gold = UnityEngine.Random.Range(36, 48);
+				gold *= i_killStreak + 1;
+				our_gold += gold;
 				// Pitch rises 0.3 per streak step; the chime is silent on the first kill.
 				chime_sound.pitch = 1 + i_killStreak * 0.3f;
 				if (i_killStreak > 0)
 				{
 					chime_sound.Play();
 				}
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(popper, dead_guy.transform.position, Quaternion.identity);
-				((pop_message)gameObject.GetComponent(typeof(pop_message))).SpawnMessage("+$" + num);
+				GameObject pop = (GameObject)UnityEngine.Object.Instantiate(popper, dead_guy.transform.position, Quaternion.identity);
+				((pop_message)pop.GetComponent(typeof(pop_message))).SpawnMessage("+$" + gold);
 				// Pop-ups require a scene object named POPS, and the UI call one named DOTA_GAME.
-				gameObject.transform.parent = GameObject.Find("POPS").transform;
+				pop.transform.parent = GameObject.Find("POPS").transform;
 				i_lasthits++;
 				// The streak is incremented after payout, so the first kill pays the base amount.
 				i_killStreak++;
 				print("KILLSTREK = " + i_killStreak);
-				dota_game dota_game = (dota_game)GameObject.Find("DOTA_GAME").GetComponent(typeof(dota_game));
-				dota_game.TellUIOurStreakOf(i_killStreak);
+				dota_game game = (dota_game)GameObject.Find("DOTA_GAME").GetComponent(typeof(dota_game));
+				game.TellUIOurStreakOf(i_killStreak);
 			}
 			else
 			{
@@ -178,9 +177,9 @@ public class dota_kills_xp : MonoBehaviour
 				deny_FX.transform.position = dead_guy.transform.position;
 				((ParticleSystem)deny_FX.GetComponent(typeof(ParticleSystem))).Play();
 				print("Denied!");
-				GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(popper, dead_guy.transform.position, Quaternion.identity);
-				((pop_message)gameObject2.GetComponent(typeof(pop_message))).SpawnMessage("Denied!");
-				gameObject2.transform.parent = GameObject.Find("POPS").transform;
+				GameObject pop = (GameObject)UnityEngine.Object.Instantiate(popper, dead_guy.transform.position, Quaternion.identity);
+				((pop_message)pop.GetComponent(typeof(pop_message))).SpawnMessage("Denied!");
+				pop.transform.parent = GameObject.Find("POPS").transform;
 				i_denies++;
 			}
 		}

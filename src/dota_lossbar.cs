@@ -21,9 +21,9 @@ public class dota_lossbar : MonoBehaviour
 	{
 		// Trails the hp bar's width at rate 3, so recent loss shows as a shrinking strip behind
 		// it.
-		float a = Mathf.Lerp(GetComponent<GUITexture>().pixelInset.width, targetWidth.GetComponent<GUITexture>().pixelInset.width, Time.deltaTime * lerpSpeed);
+		float width = Mathf.Lerp(GetComponent<GUITexture>().pixelInset.width, targetWidth.GetComponent<GUITexture>().pixelInset.width, Time.deltaTime * lerpSpeed);
 		Rect pixelInset = GetComponent<GUITexture>().pixelInset;
-		pixelInset.width = a;
+		pixelInset.width = width;
 		GetComponent<GUITexture>().pixelInset = pixelInset;
 	}
 }
