@@ -38,9 +38,8 @@ public class dota_AI_creep : MonoBehaviour
 		go_current_Attacker = null;
 		f_enemySearchDelay = 0.8f;
 		f_enemySearchTime = 0f;
-		// Reset lowers the agro value to 87 (about 9.3 units), so a respawned creep sees less far
-		// than a fresh one.
-		f_agroRange = 87f;
+		// Back to the fresh agro value, so a respawned creep sees as far as a fresh one.
+		f_agroRange = 118f;
 		enemy_tower = null;
 		have_enemy = false;
 		enemy_type = "null";

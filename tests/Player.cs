@@ -126,6 +126,7 @@ public class Player
 		Assert.InRange(paid[1], 72, 94);
 		Assert.Equal(0, paid[1] % 2);
 		Assert.Equal(2, Kills.i_lasthits);
+		Assert.Equal(0, Play.Game.i_late_misses);
 		Play.Do("wait 0.1");
 		Assert.Equal("x2", Play.Text("streak_label"));
 		Assert.True(Play.Get<iGUIElement>("streak_container").enabled);

@@ -27,7 +27,7 @@ public class Scores : IDisposable
 	}
 
 	[Fact]
-	public void With_the_server_down_the_menu_prints_the_error()
+	public void With_the_server_down_the_menu_prints_and_shows_the_error()
 	{
 		TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
 		closed.Start();
@@ -36,5 +36,6 @@ public class Scores : IDisposable
 		Play.Menu();
 		Play.Do("click highscores_button", "wait 0.1");
 		Assert.Contains(UnityEngine.Engine.log, l => l.StartsWith("There was an error getting the high score: "));
+		Assert.StartsWith("There was an error getting the high score: ", Play.Text("highscores_label"));
 	}
 }
