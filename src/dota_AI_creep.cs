@@ -148,9 +148,9 @@ public class dota_AI_creep : MonoBehaviour
 		enemy_Obj = FindClosestEnemy ();
 		if (enemy_Obj) {
 			have_enemy = true;
-			if ((dota_AI_creep)enemy_Obj.GetComponent (typeof(dota_AI_creep))) {
+			if (enemy_Obj.GetComponent (typeof(dota_AI_creep))) {
 				enemy_type = "creep";
-			} else if ((dota_tower)enemy_Obj.GetComponent (typeof(dota_tower))) {
+			} else if (enemy_Obj.GetComponent (typeof(dota_tower))) {
 				enemy_type = "tower";
 			} else {
 				enemy_type = "hero";
@@ -199,7 +199,7 @@ public class dota_AI_creep : MonoBehaviour
 		if (closest) {
 			if (((dota_health)closest.GetComponent (typeof(dota_health))).go_attacker) {
 				GameObject closest_Enemy_attacker = ((dota_health)closest.GetComponent (typeof(dota_health))).go_attacker;
-				if (((dota_AI_creep)closest_Enemy_attacker.GetComponent (typeof(dota_AI_creep))) != null) {
+				if (closest_Enemy_attacker.GetComponent (typeof(dota_AI_creep)) != null) {
 					if (closest_Enemy_attacker != gameObject) {
 						cur_enemy_isAttacked = true;
 						int i = 0;
@@ -208,7 +208,7 @@ public class dota_AI_creep : MonoBehaviour
 						for (i = 0; i < closest_Enemies.Count; i++) {
 							GameObject enemy_Obj = (GameObject)closest_Enemies [i];
 							if (((dota_health)enemy_Obj.GetComponent (typeof(dota_health))).go_attacker != null) {
-								if ((dota_AI_creep)((dota_health)enemy_Obj.GetComponent (typeof(dota_health))).go_attacker.GetComponent (typeof(dota_AI_creep))) {
+								if (((dota_health)enemy_Obj.GetComponent (typeof(dota_health))).go_attacker.GetComponent (typeof(dota_AI_creep))) {
 								} else {
 									return enemy_Obj;
 								}

@@ -18,7 +18,7 @@ public class dota_creepspacing : MonoBehaviour
 		foreach( var go in gos) {
 			GameObject tmp= null;
 			tmp = ((dota_healthbar)go.GetComponent (typeof(dota_healthbar))).go_owner;
-			if ((dota_AI_creep)tmp.GetComponent (typeof(dota_AI_creep))) {
+			if (tmp.GetComponent (typeof(dota_AI_creep))) {
 				creeps.Add (tmp);
 			}
 		}

@@ -323,7 +323,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 		// ChangeBars.
 		float hp_ratio = this.health / oldhealth;
 		((dota_healthbar) this.GUIBars.GetComponent(typeof(dota_healthbar))).ChangeBars(hp_ratio, 1);
-		if ((dota_AI_creep) this.gameObject.GetComponent(typeof(dota_AI_creep)))
+		if (this.gameObject.GetComponent(typeof(dota_AI_creep)))
 		{
 			((dota_AI_creep) this.gameObject.GetComponent(typeof(dota_AI_creep))).UpdateAttacker(attacker);
 		}
@@ -349,7 +349,7 @@ public class dota_health : UnityEngine.MonoBehaviour
 		{
 			b_hero_killed = true;
 		}
-		if (this.go_attacker && (dota_kills_xp) this.go_attacker.GetComponent(typeof(dota_kills_xp)))
+		if (this.go_attacker && this.go_attacker.GetComponent(typeof(dota_kills_xp)))
 		{
 			((dota_kills_xp) this.go_attacker.GetComponent(typeof(dota_kills_xp))).AwardKill(this.gameObject);
 		}

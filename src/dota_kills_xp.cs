@@ -135,14 +135,14 @@ public class dota_kills_xp : MonoBehaviour
 	public virtual void AwardKill(GameObject dead_guy)
 	{
 		// Only creeps keep a target list to clear; every killer must have dota_movement.
-		if ((dota_AI_creep)gameObject.GetComponent(typeof(dota_AI_creep)))
+		if (gameObject.GetComponent(typeof(dota_AI_creep)))
 		{
 			((dota_AI_creep)gameObject.GetComponent(typeof(dota_AI_creep))).RemoveTarget(dead_guy);
 		}
 		((dota_movement)gameObject.GetComponent(typeof(dota_movement))).RemoveTarget(dead_guy);
 		// Only heroes earn last hits or denies, and only on creep deaths; other kills just clear
 		// targets.
-		if (((dota_health)gameObject.GetComponent(typeof(dota_health))).b_isHero && (dota_AI_creep)dead_guy.GetComponent(typeof(dota_AI_creep)))
+		if (((dota_health)gameObject.GetComponent(typeof(dota_health))).b_isHero && dead_guy.GetComponent(typeof(dota_AI_creep)))
 		{
 			if (((dota_AI_creep)dead_guy.GetComponent(typeof(dota_AI_creep))).team != ((dota_health)gameObject.GetComponent(typeof(dota_health))).team)
 			{

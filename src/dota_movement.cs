@@ -464,7 +464,7 @@ if(isEnemy && go_enemy.GetComponent(typeof(dota_movement)) && go_enemy.GetCompon
     
 		// Vector3.Angle is unsigned, 0 to 180, so the side comes from flip and the sign is applied
 		// by hand.
-		double curAngleBottom = Vector3.Angle(turn_target, transform.forward);
+		float curAngleBottom = Vector3.Angle(turn_target, transform.forward);
 		
   
 		float curTurnRate = (f_turnRate * rad2deg);
@@ -474,7 +474,7 @@ if(isEnemy && go_enemy.GetComponent(typeof(dota_movement)) && go_enemy.GetCompon
 		if (!(curTurnRate < curAngleBottom))
 		{
 		 	if(flip) curAngleBottom *= -1; //rotate the other way
-			transform.Rotate(0,(float)curAngleBottom,0,Space.Self);
+			transform.Rotate(0,curAngleBottom,0,Space.Self);
 		}
 		else
 		{

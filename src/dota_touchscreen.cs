@@ -67,7 +67,7 @@ public class dota_touchscreen : MonoBehaviour {
 		print ("size factor x = " + sizefactor_x);
 		
 		// On a miss CastRay returns a RaycastHit with no collider.
-		current_hit = (RaycastHit)CastRay();
+		current_hit = CastRay();
 
 		// The stop box covers the lower-left part of the screen, with 0.17857143 of the height and
 		// 0.22727273 of the width; on 1280x720 that is x up to about 291 and y up to about 129.
@@ -158,7 +158,7 @@ public class dota_touchscreen : MonoBehaviour {
 		
 		if (b_fingerDown) { 
 
-			current_hit = (RaycastHit)CastRay();
+			current_hit = CastRay();
 			
 			v3_finger_point = current_hit.point;
 
@@ -298,7 +298,7 @@ public class dota_touchscreen : MonoBehaviour {
 	}
 	
 
-	public virtual object CastRay() {
+	public virtual RaycastHit CastRay() {
 
 		// The z value is passed to ScreenPointToRay, but the ray direction does not depend on it.
 		float cam_height = transform.camera.transform.position.y - Hero.transform.position.y;
@@ -313,15 +313,9 @@ public class dota_touchscreen : MonoBehaviour {
 			
 		}
 
-		if (Physics.Raycast(ray, out hit, Mathf.Infinity)) {
-			
-			return hit;
-		}
+		Physics.Raycast(ray, out hit, Mathf.Infinity);
 		
-		else {
-			
-			return hit;
-		}
+		return hit;
 		
 	}
 	
