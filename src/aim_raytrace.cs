@@ -15,7 +15,7 @@ public class aim_raytrace : MonoBehaviour
 	public virtual void  Update()
 	{
 		Vector3 fwd = transform.TransformDirection(Vector3.forward);
-		var hit = default(RaycastHit);
+		RaycastHit hit;
 		
 		// On a miss the marker keeps its last hit position rather than being moved or cleared.
 		if (Physics.Raycast(transform.position, fwd, out hit))

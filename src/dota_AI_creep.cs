@@ -98,8 +98,7 @@ public class dota_AI_creep : MonoBehaviour
 			if ((enemy_type == "tower") || (enemy_type == "hero")) {
 				if (go_current_Attacker != null) {
 					if (go_current_Attacker != go_target) {
-						Vector3 enemy_distance = default(Vector3);
-						enemy_distance = DistanceCheck (go_current_Attacker);
+						Vector3 enemy_distance = DistanceCheck (go_current_Attacker);
 						// sqrMagnitude is compared with a range that is not squared, matching the
 						// rule in FindClosestEnemy.
 						if (!(enemy_distance.sqrMagnitude >= f_agroRange)) {

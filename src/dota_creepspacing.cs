@@ -50,8 +50,7 @@ public class dota_creepspacing : MonoBehaviour
 				}
 			}
 			if (closest_creep_dist_obj && (!((dota_health)closest_creep_dist_obj.GetComponent (typeof(dota_health))).dead) && (!((dota_health)curCreep.GetComponent (typeof(dota_health))).dead)) {
-				Vector3 my_distance = default(Vector3);
-				my_distance = DistanceCheck2 (closest_creep_dist_obj, curCreep);
+				Vector3 my_distance = DistanceCheck2 (closest_creep_dist_obj, curCreep);
 				// The radius is compared with the squared distance, so 2.5 means about 1.58 units.
 				if (!(my_distance.sqrMagnitude >= creep_body_radius)) {
 					PushApart (closest_creep_dist_obj, curCreep);
@@ -67,8 +66,7 @@ public class dota_creepspacing : MonoBehaviour
 
 	public virtual void PushApart (GameObject creep1, GameObject creep2)
 	{
-		Vector3 offset = default(Vector3);
-		offset = DistanceCheck2 (creep1, creep2);
+		Vector3 offset = DistanceCheck2 (creep1, creep2);
 		offset.Normalize ();
 		// Subtracting from 1 skews the offset: with a unit direction along x, (1,0,0) becomes
 		// (0,0,1), so the push is sideways.
@@ -76,10 +74,8 @@ public class dota_creepspacing : MonoBehaviour
 		// Y is zeroed so creeps are only pushed across the ground.
 		offset.y = 0;
 		offset.z = 1 - offset.z;
-		Vector3 creep1_new_dir = new Vector3 (0, 0, 0);
-		Vector3 creep2_new_dir = new Vector3 (0, 0, 0);
-		creep1_new_dir = creep1.transform.position;
-		creep2_new_dir = creep2.transform.position;
+		Vector3 creep1_new_dir = creep1.transform.position;
+		Vector3 creep2_new_dir = creep2.transform.position;
 		creep1_new_dir -= offset;
 		creep2_new_dir += offset;
 		// Creeps that are within attack range are not moved, so attackers hold their position.

@@ -74,7 +74,7 @@ public class dota_game : UnityEngine.MonoBehaviour
 		this.i_sieges = 0;
 		// Effectively never; Update pulls the horn to four seconds out once the menu allows
 		// creeps.
-		this.f_hornDelay = 999999999999999L;
+		this.f_hornDelay = 999999999999999f;
 		this.f_gameDelay = 600;
 		this.guiScript = (iGUICode_LHT_MainMenu3) UnityEngine.GameObject.Find("iGUI Root").GetComponent("iGUICode_LHT_MainMenu3");
 		this.gold_count = (iGUI.iGUILabel) UnityEngine.GameObject.Find("GoldLabel").GetComponent(typeof(iGUI.iGUILabel));
@@ -114,9 +114,8 @@ public class dota_game : UnityEngine.MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool b_startSpawning = true;
 		// The flag is cleared right away, so each menu start schedules the horn exactly once.
-		if (this.guiScript && this.guiScript.b_allowCreeps == b_startSpawning)
+		if (this.guiScript && this.guiScript.b_allowCreeps)
 		{
 			this.f_hornTime = UnityEngine.Time.time + 4;
 			this.guiScript.b_allowCreeps = false;
@@ -163,11 +162,11 @@ public class dota_game : UnityEngine.MonoBehaviour
 		}
 		if (this.last_hit_label)
 		{
-			this.last_hit_label.label.text = (string.Empty) + ((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).i_lasthits;
+			this.last_hit_label.label.text = "" + ((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).i_lasthits;
 		}
 		if (this.deny_count_label)
 		{
-			this.deny_count_label.label.text = (string.Empty) + ((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).i_denies;
+			this.deny_count_label.label.text = "" + ((dota_kills_xp) this.rad_hero.GetComponent(typeof(dota_kills_xp))).i_denies;
 		}
 		// The round lasts 300 seconds from the horn. Before the horn f_gameStarTime is 0, so this
 		// value is not shown and only the horn makes the timer visible.

@@ -61,7 +61,7 @@ public class dota_height_regulator : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		RaycastHit hit = default(RaycastHit);
+		RaycastHit hit;
 		// Casts from 1.8 above the pivot so the ray starts inside the unit even on rising ground.
 		Vector3 origin = new Vector3(transform.position.x, transform.position.y + pawn_height, transform.position.z);
 		// On a miss target_height keeps its last value.

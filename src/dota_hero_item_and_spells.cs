@@ -24,7 +24,7 @@ public class dota_hero_item_and_spells : MonoBehaviour
 	{
 		// Ability 1 is cast with no target and a zero position; ability1 must carry a dota_spell
 		// or this throws.
-		((dota_spell)ability1.GetComponent(typeof(dota_spell))).Cast(null, default(Vector3));
+		((dota_spell)ability1.GetComponent(typeof(dota_spell))).Cast(null, Vector3.zero);
 	}
 
 	/// <summary>

@@ -152,10 +152,9 @@ public Transform our_hero;  //used for determining if the player is in the way o
 			Vector3 dPos = new Vector3();
 			dPos = path.vectorPath[currentWaypoint] - transform.position;
 			var sqrMag = dPos.sqrMagnitude;
-			var remaining = sqrMag;
 			// nextWaypointDistance is compared with a squared distance, so 0.06 means about 0.245
 			// units of real distance.
-			if( remaining < nextWaypointDistance) //i am about to arrive at the next waypoint, so set to look for the one after it
+			if( sqrMag < nextWaypointDistance) //i am about to arrive at the next waypoint, so set to look for the one after it
 			{
 				
 				// The final waypoint never advances, so currentWaypoint stays below the count and
