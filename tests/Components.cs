@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Jobs 19 to 28: each stand-alone component on an object, run by the engine stand-in.
+// Each stand-alone component on an object, run by the engine stand-in.
 public class Components
 {
 	static T Place<T>(string name, Vector3 position) where T : Component, new()

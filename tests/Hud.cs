@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 14, 17 and 18: health bars, pop-up messages and the FPS counter.
+// Health bars, pop-up messages and the FPS counter.
 public class Hud
 {
 	static dota_healthbar Bar(string unit) { return Play.Get<dota_healthbar>(unit + " bar"); }

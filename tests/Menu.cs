@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1, 2, 4 and 13: the menu's screens, the in-game menu, the time keys and the store buttons.
+// The menu's screens, the in-game menu, the time keys and the store buttons.
 public class Menu
 {
 	[Fact]

@@ -3,7 +3,7 @@ using iGUI;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 to 10, 15 and 16, driven by the player's taps and drags, and the rules behind them.
+// The player's taps and drags, and the rules behind them.
 // The lane is loaded but play is not pressed, so no wave runs; creeps are revived where a test needs them.
 public class Player
 {

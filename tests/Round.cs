@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 3, 5 and 11: the round, lane combat and the hero's death, and the rules they rest on.
+// The round, lane combat and the hero's death, and the rules they rest on.
 public class Round
 {
 	static GameObject Unit(string name) { return GameObject.Find(name); }

@@ -4,7 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using Xunit;
 
-// Job 12: high scores posted from the end screen to the score server, and read back.
+// High scores posted from the end screen to the score server, and read back.
 public class Scores : IDisposable
 {
 	public void Dispose() { Environment.SetEnvironmentVariable("http_proxy", null); }
